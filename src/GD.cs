@@ -44,7 +44,7 @@ public class GD : MonoBehaviour {
 	{
 		if(!mInited)
 		{
-			mLanguage = Application.systemLanguage == SystemLanguage.Chinese ? Language.Kor : Language.Eng;
+			mLanguage = Application.systemLanguage == SystemLanguage.Chinese ? Language.LANGUAGE_CHINESE : Language.LANGUAGE_ENGLISH;
 		}
 		return mLanguage;
 	}
@@ -169,8 +169,10 @@ public class GD : MonoBehaviour {
 		{
 			UpdateLevel();
 		}else{
-			// A failed round returns level and score to their last saved values.
+			// A failed round returns level and score to their last saved values; the best stays.
+			uint highestScore = mHighestScore;
 			LoadScore();
+			mHighestScore = highestScore;
 		}
 		
 		SaveScore();

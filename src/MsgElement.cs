@@ -13,7 +13,7 @@ public class MsgElement
     public float delayTm;           //タイムが来てから message を送るまで時間
     public float startTm;           // message を送った時間
 
-    public MsgElement(float _delay, GameObject _dst, String _msg, System.Object _param)
+    public MsgElement(float _delay, GameObject _dst, String _msg, System.Object _param = null)
     {
         delayTm = _delay;
         dst = _dst;
