@@ -32,7 +32,8 @@ public static class Program
 		if (words.Length == 0)
 			return;
 		float[] n = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
-		switch (words[0] + "/" + n.Length)
+		string key = words[0] + "/" + n.Length;
+		switch (key != "click/1" && n.Any(float.IsNaN) ? "" : key)
 		{
 		case "click/1":
 			Click(words[1]);
