@@ -85,7 +85,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>What a player would see: the active objects, each label's text and each picture's name.</summary>
+	/// <summary>What a player would see: the active objects, each label's text, each picture's name and each bar's fill.</summary>
 	static void Print(Transform t, string indent)
 	{
 		GameObject go = t.gameObject;
@@ -96,6 +96,8 @@ public static class Program
 			text += " \"" + go.GetComponent<UILabel>().text + "\"";
 		if (go.GetComponent<UISprite>() != null)
 			text += " [" + go.GetComponent<UISprite>().spriteName + "]";
+		if (go.GetComponent<UIFilledSprite>() != null)
+			text += " " + go.GetComponent<UIFilledSprite>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
 		if (go.renderer != null && go.renderer.material.mainTexture != null)
 			text += " [" + go.renderer.material.mainTexture.name + "]";
 		Console.WriteLine(text);

@@ -40,6 +40,18 @@ public static class Scenes
 		return sprite;
 	}
 
+	/// <summary>A picture in a default and a Chinese atlas: its name, or its name with _cn.</summary>
+	static UISprite NativePicture(string name, GameObject parent, string spriteName)
+	{
+		UISprite sprite = Picture(name, parent, spriteName);
+		UISpriteNative native = sprite.gameObject.AddComponent<UISpriteNative>();
+		native.defaultImageName = spriteName;
+		native.chineseImageName = spriteName + "_cn";
+		native.defaultAtlas = Atlas("Atlas " + name, native.defaultImageName);
+		native.chineseAtlas = Atlas("Atlas " + name + "_cn", native.chineseImageName);
+		return sprite;
+	}
+
 	static BGMManager Music(GameObject go, string clip)
 	{
 		go.AddComponent<AudioSource>();
@@ -271,13 +283,13 @@ public static class Scenes
 		GameObject result = Make("Result", null);
 		SceneResult scene = result.AddComponent<SceneResult>();
 		Music(result, "bgmResult");
-		scene.stageCleared = Picture("StageCleared", result, "stageCleared");
-		scene.stageFailed = Picture("StageFailed", result, "stageFailed");
+		scene.stageCleared = NativePicture("StageCleared", result, "stageCleared");
+		scene.stageFailed = NativePicture("StageFailed", result, "stageFailed");
 		scene.yourScore = Label("YourScore", result);
 		scene.highestScore = Label("HighestScore", result);
 		scene.nextBtn = Button("Next", result, result, "msgNextLevel");
-		scene.retryGame = Picture("RetryGame", scene.nextBtn.gameObject, "retryGame");
-		scene.nextGame = Picture("NextGame", scene.nextBtn.gameObject, "nextGame");
+		scene.retryGame = NativePicture("RetryGame", scene.nextBtn.gameObject, "retryGame");
+		scene.nextGame = NativePicture("NextGame", scene.nextBtn.gameObject, "nextGame");
 		scene.tomainBtn = Button("ToMain", result, result, "msgToMain");
 		scene.submitBtn = Button("Submit", result, result, "msgSubmitScore");
 		Tween_Scale show = Make("Title", result).AddComponent<Tween_Scale>();

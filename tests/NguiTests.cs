@@ -19,20 +19,6 @@ public class NguiTests
 			&& button.GetComponent<UIButtonSound>().enabled && button.collider.enabled);
 	}
 
-	static UISpriteNative SpriteNative(string chineseName)
-	{
-		GameObject go = new GameObject("Title");
-		UISprite sprite = go.AddComponent<UISprite>();
-		sprite.spriteName = "title";
-		UISpriteNative native = go.AddComponent<UISpriteNative>();
-		native.defaultAtlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-		native.chineseAtlas = new GameObject("AtlasCn").AddComponent<UIAtlas>();
-		native.chineseAtlas.sprites["title"] = new Vector2(30, 20);
-		native.chineseImageName = chineseName;
-		Engine.Run(0.1f);
-		return native;
-	}
-
 	[Fact]
 	public void AChineseSystemPicksTheChineseArt()
 	{
@@ -47,15 +33,20 @@ public class NguiTests
 			Assert.Equal(("btnNew_cn", "btnNewPressed_cn"), (button.target.spriteName, button.pressedSprite));
 			Assert.Equal(160 + 4 * 9, button.transform.localScale.x);
 
-			UISpriteNative sprite = SpriteNative(null);
-			Assert.Equal(sprite.chineseAtlas, sprite.GetComponent<UISprite>().atlas);
-			Assert.Equal(("title", 30f), (sprite.GetComponent<UISprite>().spriteName, sprite.transform.localScale.x));
-
 			native.chineseImageName = null;
 			native.chineseAtlas = native.defaultAtlas;
 			button.target.spriteName = "kept";
 			native.Reset();
 			Assert.Equal(("kept", native.defaultAtlas), (button.target.spriteName, button.target.atlas));
+
+			Play.Start(GD.SCN_RESULT);
+			UISpriteNative failed = Play.Get<UISpriteNative>("StageFailed");
+			UISprite sprite = failed.GetComponent<UISprite>();
+			Assert.Equal((failed.chineseAtlas, "stageFailed_cn", 160f + 4 * 14), (sprite.atlas, sprite.spriteName, sprite.transform.localScale.x));
+			failed.chineseImageName = null;
+			sprite.spriteName = "kept";
+			failed.Reset();
+			Assert.Equal("kept", sprite.spriteName);
 		}
 		finally
 		{
@@ -71,7 +62,9 @@ public class NguiTests
 		UIImageButton button = Play.Get<UIImageButton>("New");
 		Assert.Equal(Play.Get<UIImageButtonNative>("New").defaultAtlas, button.target.atlas);
 		Assert.Equal("btnNew", button.target.spriteName);
-		Assert.Equal("title", SpriteNative("title_cn").GetComponent<UISprite>().spriteName);
+		Play.Start(GD.SCN_RESULT);
+		UISprite sprite = Play.Get<UISprite>("StageFailed");
+		Assert.Equal((Play.Get<UISpriteNative>("StageFailed").defaultAtlas, "stageFailed"), (sprite.atlas, sprite.spriteName));
 	}
 
 	[Fact]
