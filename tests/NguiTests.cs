@@ -68,18 +68,16 @@ public class NguiTests
 	}
 
 	[Fact]
-	public void TheTimeBarsAddUpToFullAndAZeroDurationJumpsToTheEnd()
+	public void TheRaceTimeBarsAddUpToFullAndAZeroDurationJumpsToTheEnd()
 	{
-		Play.Clean();
-		GameObject go = new GameObject("Bar");
-		UIFilledSprite back = go.AddComponent<UIFilledSprite>();
-		UIFilledSprite front = new GameObject("Front").AddComponent<UIFilledSprite>();
-		UITweenSprite tween = UITweenSprite.Begin(go, 1, front);
-		Engine.Run(0.3f);
-		Assert.Equal(0.3f, back.fillAmount, 2);
+		Play.Race();
+		UIFilledSprite back = Play.Get<UIFilledSprite>("TimeBar"), front = Play.Get<UIFilledSprite>("TimeFront");
+		float start = back.fillAmount;
+		Engine.Run(6);
+		Assert.Equal(start + 0.1f, back.fillAmount, 2);
 		Assert.Equal(1, back.fillAmount + front.fillAmount, 4);
 
-		UITweenSprite.Begin(go, 0, front);
+		UITweenSprite tween = UITweenSprite.Begin(back.gameObject, 0, front);
 		Assert.Equal((1f, 0f, false), (back.fillAmount, front.fillAmount, tween.enabled));
 	}
 
