@@ -29,6 +29,7 @@ public class Shell : MonoBehaviour {
 				mTime -= Time.deltaTime;
 				if ( mTime <= 0 ) {
 					StopAnimation();
+					return;
 				}
 			}
 			mAccumTimeAfterUpdate += Time.deltaTime;

@@ -33,7 +33,7 @@ class Util
 
     public static bool FloatEqual(float a, float b)
     {
-        return (Mathf.Abs(a - b) < float.Epsilon);
+        return Mathf.Approximately(a, b);
     }
 
     public static float ClampAngle(float angle, float min, float max)

@@ -19,8 +19,8 @@ public class VaseEmitter : MonoBehaviour {
 	public AudioClip audioShellClip;
 	
 	/// <summary>
-	/// Parallel lists with one entry per vase position that has a transform. mTempVases holds a
-	/// replaced vase that may still be breaking after Refresh.
+	/// Parallel lists with one entry per vase position; a position with no transform has no vase and
+	/// counts as broken. mTempVases holds a replaced vase that may still be breaking after Refresh.
 	/// </summary>
 	private ArrayList mVaseIndex = null;
 	private ArrayList mVases = null;
@@ -111,6 +111,11 @@ public class VaseEmitter : MonoBehaviour {
 				mVases.Add(CreateVase(i, idx));
 				mVaseStates.Add(true);
 				mTempVases.Add(null);
+			} else {
+				mVaseIndex.Add(0);
+				mVases.Add(null);
+				mVaseStates.Add(false);
+				mTempVases.Add(null);
 			}
 		}
 		
@@ -168,10 +173,14 @@ public class VaseEmitter : MonoBehaviour {
 	
 	void msgMakeBomb() {
 		Debug.Log ("VaseEmitter::msgMakeBomb");
-		if ( (null != bombObj) || bombObj.IsBombing() ) {
+		if ( (null != bombObj) && !bombObj.IsBombing() ) {
 			bombObj.gameObject.SetActiveRecursively(true);
 			bombObj.SendMessage("msgReset", SendMessageOptions.DontRequireReceiver);
 			mBombPos = GetEmptyPos();
+			if ( mBombPos < 0 ) {
+				msgHideBomb(true);
+				return;
+			}
 			bombObj.transform.localPosition = shellPoses[mBombPos].transform.localPosition;
 			
 			EnableVase((GameObject)mVases[mBombPos], false);
@@ -201,6 +210,10 @@ public class VaseEmitter : MonoBehaviour {
 			shellObj.gameObject.SetActiveRecursively(true);
 			shellObj.SendMessage("msgReset", SendMessageOptions.DontRequireReceiver);
 			mShellPos = GetEmptyPos();
+			if ( mShellPos < 0 ) {
+				msgHideShell(true);
+				return;
+			}
 			shellObj.transform.localPosition = shellPoses[mShellPos].transform.localPosition;
 			EnableVase((GameObject)mVases[mShellPos], false);
 			// Same cycle as the bomb, using the shell duration and delay.
@@ -228,6 +241,7 @@ public class VaseEmitter : MonoBehaviour {
 	/// Picks a random position not under the bomb or shell. When at most one live vase remains
 	/// outside them, live positions are left out, so a vase always stays hittable. Example: live
 	/// vases at 0 and 2 with the bomb on 2 gives live = 1, so only broken positions are candidates.
+	/// With no candidate it returns -1, and the bomb or shell waits for its next turn.
 	/// </summary>
 	int GetEmptyPos() {
 		ArrayList candidate = new ArrayList();
@@ -263,7 +277,7 @@ public class VaseEmitter : MonoBehaviour {
 			idx = 0;
 		}
 		
-		return (int)candidate[idx];
+		return candidate.Count > 0 ? (int)candidate[idx] : -1;
 	}
 	
 	/// <summary>

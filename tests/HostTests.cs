@@ -123,6 +123,18 @@ public class HostTests
 	}
 
 	[Fact]
+	public void OnATwoVaseTableTheBombAndTheShellNeverCoverBoth()
+	{
+		Play.Race(6, 1);
+		VaseEmitter emitter = Play.Get<VaseEmitter>("VaseEmitter");
+		emitter.vasePoses = emitter.vasePoses.Take(2).ToArray();
+		emitter.Reset();
+		GameObject bomb = Play.Find("Bomb"), shell = Play.Find("Shell");
+		Play.RunUntil(() => bomb.active && shell.active);
+		Assert.False(bomb.active && shell.active);
+	}
+
+	[Fact]
 	public void TheShellTurnsABallBack()
 	{
 		Play.Race(2);

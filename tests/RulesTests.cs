@@ -153,6 +153,10 @@ public class RulesTests
 		Assert.False(shell.IsPlaying());
 		Assert.True(shell.gameObject.active);
 		Assert.Equal("b", shell.renderer.material.mainTexture.name);
+		// It stops at 0.3 s in the frame that would show the next texture: it still rests on "b".
+		shell.PlayAnimation(0.3f);
+		Engine.Run(0.4f);
+		Assert.Equal("b", shell.renderer.material.mainTexture.name);
 	}
 
 	[Fact]
