@@ -12,8 +12,8 @@ public class Scene : MonoBehaviour
 	protected virtual void Start () 
 	{
 		mMsgQueue = new MsgQueue();
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on in every scene.
-		Screen.sleepTimeout = -1;
+		// The screen stays on in every scene.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		AdverManager.InitAdver();
 

@@ -239,6 +239,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class Input
 	{
 		/// <summary>Stand-in only: the host sets these for the next frame.</summary>
