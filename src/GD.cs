@@ -64,9 +64,9 @@ public class GD : MonoBehaviour {
 		GetLang();
 
 		mVer = PlayerPrefs.GetInt(KEY_VER, mVer);
-		mSound = PlayerPrefs.GetInt(KEY_SOUND, 1) > 0 ? true : false;
-		mMusic = PlayerPrefs.GetInt(KEY_MUSIC, 1) > 0 ? true : false;
-		mESound = PlayerPrefs.GetInt(KEY_ESOUND, 1) > 0 ? true : false;
+		mSound = PlayerPrefs.GetInt(KEY_SOUND, 1) > 0;
+		mMusic = PlayerPrefs.GetInt(KEY_MUSIC, 1) > 0;
+		mESound = PlayerPrefs.GetInt(KEY_ESOUND, 1) > 0;
 
 		LoadScore();
 
@@ -113,13 +113,13 @@ public class GD : MonoBehaviour {
 	public static bool IsBonusLevel()
 	{
 		// Every fifth level is a bonus level, e.g. 5, 10, 15.
-		return mLevel % mBonusLevelMod == 0 ? true : false;
+		return mLevel % mBonusLevelMod == 0;
 	}
 
 	public static bool IsBombLevel()
 	{
 		// Bombs start at level 6 and never come on bonus levels.
-		return !IsBonusLevel() && mLevel >= 6 ? true : false;
+		return !IsBonusLevel() && mLevel >= 6;
 	}
 
 	public static float GetBombDelay()
@@ -134,7 +134,7 @@ public class GD : MonoBehaviour {
 
 	public static bool IsShellLevel()
 	{
-		return !IsBonusLevel() && mLevel >= 2 ? true : false;
+		return !IsBonusLevel() && mLevel >= 2;
 	}
 
 	public static float GetShellDelay()

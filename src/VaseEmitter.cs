@@ -272,7 +272,7 @@ public class VaseEmitter : MonoBehaviour {
 		}
 		
 		// The integer Random.Range excludes its maximum; the clamp only guards the index.
-		int idx = (int)Random.Range(0, candidate.Count);
+		int idx = Random.Range(0, candidate.Count);
 		if ( idx >= candidate.Count ){
 			idx = 0;
 		}
