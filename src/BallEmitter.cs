@@ -72,7 +72,7 @@ public class BallEmitter : MonoBehaviour {
 	/// <summary>
 	/// Also destroys the ball's shadow, so balls are removed through here.
 	/// </summary>
-	public void DestoryBall(GameObject obj) {
+	public void DestroyBall(GameObject obj) {
 		if ( obj != null ) {
 			BilliardBall billiardBall = obj.GetComponent<BilliardBall>();
 			if (billiardBall && (billiardBall.mShadow != null)) {

@@ -53,7 +53,7 @@ public class Bomb : MonoBehaviour {
 		mBomb = true;
 		
 		SceneRace sceneRace = SceneRace.GetSceneRace();
-		sceneRace.ballEmitter.DestoryBall(other.gameObject);
+		sceneRace.ballEmitter.DestroyBall(other.gameObject);
 			
 		if ( spriteExplosion != null ) {
 			spriteExplosion.gameObject.SetActiveRecursively(true);

@@ -22,7 +22,7 @@ public class RemoveBall : MonoBehaviour {
 			
 		if ( other.tag == SceneRace.mBallTagName ) {
 			SceneRace sceneRace = SceneRace.GetSceneRace();
-			sceneRace.ballEmitter.DestoryBall(other.gameObject);
+			sceneRace.ballEmitter.DestroyBall(other.gameObject);
 		}
 	}
 }

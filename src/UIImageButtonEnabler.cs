@@ -17,42 +17,42 @@ public class UIImageButtonEnabler : MonoBehaviour
 
 	}
 
-	void EnableControll( bool enabeld )
+	void EnableControl( bool enable )
 	{
 		UIImageButton image = gameObject.GetComponent<UIImageButton>();
 		if ( image != null )
 		{
-			image.enabled = enabeld;
+			image.enabled = enable;
 		}
 
 		// Disable other stuffs
 		UIButtonMessage btnMsg = gameObject.GetComponent<UIButtonMessage>();
 		if ( btnMsg != null )
 		{
-			btnMsg.enabled = enabeld;
+			btnMsg.enabled = enable;
 		}
 		
 		UIButtonSound btnSnd = gameObject.GetComponent<UIButtonSound>();
 		if ( btnSnd != null )
 		{
-			btnSnd.enabled = enabeld;
+			btnSnd.enabled = enable;
 		}
 		
-		// Disable controll
+		// Disable control
 		if ( collider != null )
 		{
-			collider.enabled = enabeld;
+			collider.enabled = enable;
 		}
 	}
 	
 	void OnEnable()
 	{
-		EnableControll( true );
+		EnableControl( true );
 	}
 	
 	void OnDisable()
 	{
-		EnableControll( false );
+		EnableControl( false );
 	}
 	
 	static public void EnableImageButton( UnityEngine.Object obj, bool enabled )
@@ -61,11 +61,11 @@ public class UIImageButtonEnabler : MonoBehaviour
 		{
 			// Throws if obj is not a GameObject; only null is screened out.
 			GameObject btn = (GameObject)obj;
-			UIImageButtonEnabler jn = btn.GetComponent<UIImageButtonEnabler>();
-			if ( jn != null )
+			UIImageButtonEnabler enabler = btn.GetComponent<UIImageButtonEnabler>();
+			if ( enabler != null )
 			{
 				// Setting enabled fires OnEnable or OnDisable, which does the actual switching.
-				jn.enabled = enabled;
+				enabler.enabled = enabled;
 			}
 		}
 	}
