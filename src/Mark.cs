@@ -38,26 +38,26 @@ public class Mark : MonoBehaviour {
 		
 		gameObject.SetActiveRecursively(true);
 		
-		uint i = 0;
+		uint digit = 0;
 		for ( int idx = 0 ; idx < cnt ; ++idx ) {
-			i = num % 10;
+			digit = num % 10;
 			// Inserting at the front keeps the digit list in reading order while digits are taken
 			// from the lowest end.
-			mNumbers.Insert(0, i);
+			mNumbers.Insert(0, digit);
 			if ( num < 10 ) {
 				break;
 			}
 			
-			num = (uint)(num / 10.0f);
+			num = num / 10;
 		}
 		
 		for ( int idx = 0 ; idx < cnt ; ++idx ) {
 			if ( idx < mNumbers.Count ) {
 				VaseEmitter.PlayTweenEffect(numberObj[idx]);
-				i = (uint)mNumbers[idx];
+				digit = (uint)mNumbers[idx];
 		        Tween_Alpha alpha = numberObj[idx].GetComponent<Tween_Alpha>(); 
 		            if( alpha!= null && alpha.material != null )
-						alpha.material.mainTexture = numberTexture[i];
+						alpha.material.mainTexture = numberTexture[digit];
 			} else {
 				numberObj[idx].SetActiveRecursively(false);
 			}
