@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's own classes that src/ was missing, as the game joins them.</summary>
+/// <summary>The game's marks, tweens, loading screen, music and race panel, as the game joins them.</summary>
 public class GameTests
 {
 	static string Digit(GameObject digit) { return digit.active ? digit.renderer.material.mainTexture.name : "-"; }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs, played through the host's scenes and commands.</summary>
+/// <summary>The game, played through the host's scenes and commands.</summary>
 public class HostTests
 {
 	static GameObject Vase(int pos) { return Play.Find("Vase" + pos).transform.GetChild(0).gameObject; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on: GD's levels and scores, messages, touch, flip-books and sound.</summary>
+/// <summary>The rules that play rests on: GD's levels and scores, messages, touch, flip-books and sound.</summary>
 public class RulesTests
 {
 	[Fact]
